@@ -173,5 +173,6 @@ namespace EC.DORDALIA.MARS.ModelLayer.Core
     }
 }
 
-namespace EC.DORDALIA.MARS.ModelLayer.Simulation { }
-namespace EC.DORDALIA.MARS.ModelLayer.Messaging { }
+// The project imports these two namespaces and uses nothing from them; a namespace exists in an assembly only through a type.
+namespace EC.DORDALIA.MARS.ModelLayer.Simulation { internal static class NamespaceMarker { } }
+namespace EC.DORDALIA.MARS.ModelLayer.Messaging { internal static class NamespaceMarker { } }
