@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.IO;
+using System.Globalization;
 using JALDALIN.Cassandra.CaneML.Arungro;
 using CRA.AgroManagement;
 using JALDALIN.Cassandra.CaneML.Interfaces;
@@ -269,17 +270,17 @@ namespace ConsoleArungro_Anzola
                 {
                     arr = Reader.ReadLine().Split(new char[] { ',' });
 
-                    // The day column must hold an integer, and the numeric parses use the current
-                    // culture's number format.
+                    // The day column must hold an integer, and the numeric parses use the invariant
+                    // culture, so '.' is the decimal separator whatever the machine locale.
                     _dayOfYear[j] = int.Parse(arr[0]);
-                    _globalRadiation[j] = double.Parse(arr[1]);
+                    _globalRadiation[j] = double.Parse(arr[1], CultureInfo.InvariantCulture);
                     // Column 3 holds the maximum temperature and column 2 the minimum, so the
                     // order is not the same as the field order.
-                    _airTemperatureMaximum[j] = double.Parse(arr[3]);
-                    _airTemperatureMinimum[j] = double.Parse(arr[2]);
+                    _airTemperatureMaximum[j] = double.Parse(arr[3], CultureInfo.InvariantCulture);
+                    _airTemperatureMinimum[j] = double.Parse(arr[2], CultureInfo.InvariantCulture);
                     // Column 4 holds wind speed and column 5 precipitation.
-                    _windSpeed[j] = double.Parse(arr[4]);
-                    _precipitation[j] = double.Parse(arr[5]);
+                    _windSpeed[j] = double.Parse(arr[4], CultureInfo.InvariantCulture);
+                    _precipitation[j] = double.Parse(arr[5], CultureInfo.InvariantCulture);
                 }
             }
                        
