@@ -5,6 +5,11 @@ namespace EC.DORDALIA.MARS.MetadataTypes
 {
     public class PublisherData : Dictionary<string,string>
     {
+        // Standard keys for the indexer.
+        public const string INSTITUTION = "Institution";
+        public const string DEVELOPER = "Developer";
+        public const string DATE = "Date";
+
         public IEnumerable<KeyValuePair<string, string>> GetValorizedItems()
         {
             // Only null values are skipped; empty strings pass. Filtering runs lazily, per

@@ -27,6 +27,13 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies
 		private static VarInfo _MassThresholdForLodgingVarInfo = new VarInfo();  
 		private static VarInfo _MassRangeForLodgingVarInfo = new VarInfo();  
 		private static VarInfo _MaximumSensitivityScoreToLodgingVarInfo = new VarInfo();  
+
+		// Parameter names, as registered in the constructor.
+		public const string CriticalWindSpeedForLodgingVarInfoName = "CriticalWindSpeedForLodging";
+		public const string SensitivityScoreToLodgingVarInfoName = "SensitivityScoreToLodging";
+		public const string MassThresholdForLodgingVarInfoName = "MassThresholdForLodging";
+		public const string MassRangeForLodgingVarInfoName = "MassRangeForLodging";
+		public const string MaximumSensitivityScoreToLodgingVarInfoName = "MaximumSensitivityScoreToLodging";
 		#endregion Fields 
 
 		#region Constructors (1) 

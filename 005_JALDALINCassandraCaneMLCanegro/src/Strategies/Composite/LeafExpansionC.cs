@@ -10,8 +10,6 @@ using JALDALIN.Cassandra.CaneML.Interfaces;
 using JALDALIN.Cassandra.CaneML.Links;
 using CRA.AgroManagement;
 using JALDALIN.Cassandra.CaneML.Canegro.Strategies.LeafAreaIndex;
-using JALDALIN.Cassandra.CaneML.Canegro.TestPostConditions.Composite;
-using JALDALIN.Cassandra.CaneML.Canegro.TestPreConditions.Composite;
 
 namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.Composite
 {

@@ -118,7 +118,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.LeafAreaIndex
             par0.Units = "-";
             par0.URL = "";
             par0.VarType = VarInfo.Type.Parameter;
-            par0.ValueType = VarInfoValueTypes.GetInstanceForName("Float");
+            par0.ValueType = VarInfoValueTypes.GetInstanceForName("Integer");
             parList.Add(par0);
 
 
@@ -133,7 +133,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.LeafAreaIndex
             par1.Units = "-";
             par1.URL = "";
             par1.VarType = VarInfo.Type.Parameter;
-            par1.ValueType = VarInfoValueTypes.GetInstanceForName("Float");
+            par1.ValueType = VarInfoValueTypes.GetInstanceForName("Integer");
             parList.Add(par1);
 
 
@@ -296,7 +296,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.LeafAreaIndex
 			MaximumNumberOfExpandingLeavesVarInfo.MinValue = 0;
 			MaximumNumberOfExpandingLeavesVarInfo.DefaultValue = 5;
 			MaximumNumberOfExpandingLeavesVarInfo.Units = "-";
-			MaximumNumberOfExpandingLeavesVarInfo.ValueType = VarInfoValueTypes.GetInstanceForName("Float");
+			MaximumNumberOfExpandingLeavesVarInfo.ValueType = VarInfoValueTypes.GetInstanceForName("Integer");
 
 			LeafIDAboveWhichLeafAreaIsLimitedVarInfo.Name = "LeafIDAboveWhichLeafAreaIsLimited";
 			LeafIDAboveWhichLeafAreaIsLimitedVarInfo.Description = "For LeafID above this value area is linear (Plant und Dünger 2000)";
@@ -304,7 +304,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.LeafAreaIndex
 			LeafIDAboveWhichLeafAreaIsLimitedVarInfo.MinValue = 0;
 			LeafIDAboveWhichLeafAreaIsLimitedVarInfo.DefaultValue = 15;
 			LeafIDAboveWhichLeafAreaIsLimitedVarInfo.Units = "-";
-			LeafIDAboveWhichLeafAreaIsLimitedVarInfo.ValueType = VarInfoValueTypes.GetInstanceForName("Float");
+			LeafIDAboveWhichLeafAreaIsLimitedVarInfo.ValueType = VarInfoValueTypes.GetInstanceForName("Integer");
 
 			MaxLeafArea1VarInfo.Name = "MaxLeafArea1";
 			MaxLeafArea1VarInfo.Description = "Maximum Area Parameter from linear regression, first value (Plant und Dünger 2000).";
