@@ -15,6 +15,8 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces
     /// </summary>
     public class Auxiliary : ICloneable, IDomainClass, IAnnotatable
     {
+        // Names of properties that strategies declare as inputs or outputs.
+        public const string PropertyName_WaterStressOnTillerDevelopment = "WaterStressOnTillerDevelopment";
 
 
         #region Class variables

@@ -12,6 +12,10 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces
     /// </summary>
     public class Exogenous : System.ICloneable, IDomainClass, IAnnotatable
     {
+        // Names of properties that strategies declare as inputs or outputs.
+        public const string PropertyName_AirTemperatureMaximum = "AirTemperatureMaximum";
+        public const string PropertyName_AirTemperatureMinimum = "AirTemperatureMinimum";
+
         /// <summary>
         /// Maximum air temperature in a day
         /// </summary>

@@ -15,6 +15,10 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces
     /// </summary>
     public class States : ICloneable, IDomainClass, IAnnotatable
     {
+        // Names of properties that strategies declare as inputs or outputs.
+        public const string PropertyName_ThermalTimeForTillerDevelopment = "ThermalTimeForTillerDevelopment";
+        public const string PropertyName_TotMaxTillerPopulation = "TotMaxTillerPopulation";
+        public const string PropertyName_TillerPopulation = "TillerPopulation";
 
     
         #region Class variables

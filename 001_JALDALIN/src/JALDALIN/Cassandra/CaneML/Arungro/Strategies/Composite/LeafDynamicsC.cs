@@ -11,10 +11,11 @@ using JALDALIN.Cassandra.CaneML.Canegro.Strategies.Composite;
 using JALDALIN.Cassandra.CaneML.Arungro.Strategies.LeafAreaIndex;
 using JALDALIN.Cassandra.CaneML.Canegro.Strategies.LeafAreaIndex;
 using JALDALIN.Cassandra.CaneML.Canegro.Utilities;
+using NumberOfLeavesPerTiller = JALDALIN.Cassandra.CaneML.Arungro.Strategies.LeafAreaIndex.NumberOfLeavesPerTiller;
 
 namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies.Composite
 {
-    public class LeafDynamicsC : IStrategyCane
+    public partial class LeafDynamicsC : IStrategyCane
     {
         #region Strategy information
         private PublisherData publisherData;

@@ -379,29 +379,28 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies.Composite
             }
         }
         /// <summary>
-        /// These descriptors are read from the fully qualified Canegro GrossPhotosynthesisC type,
-        /// while the properties at the end of this group use the GrossPhotosynthesisC resolved
-        /// through the using directives.
+        /// These descriptors are read from the GrossPhotosynthesisC sub-strategy's type, the same
+        /// class whose properties are forwarded at the end of this group.
         /// </summary>
         public static VarInfo MaximumRadiationConversionEfficiencyVarInfo
         {
             get
             {
-                return JALDALIN.Cassandra.CaneML.Canegro.Strategies.Composite.GrossPhotosynthesisC.MaximumRadiationConversionEfficiencyVarInfo;
+                return GrossPhotosynthesisC.MaximumRadiationConversionEfficiencyVarInfo;
             }
         }
         public static VarInfo BaseTemperatureForPhotosynthesisVarInfo
         {
             get
             {
-                return JALDALIN.Cassandra.CaneML.Canegro.Strategies.Composite.GrossPhotosynthesisC.BaseTemperatureForPhotosynthesVarInfo;
+                return GrossPhotosynthesisC.BaseTemperatureForPhotosynthesisVarInfo;
             }
         }
         public static VarInfo PhotosynthesisReductionAtFullLodgingVarInfo
         {
             get
             {
-                return JALDALIN.Cassandra.CaneML.Canegro.Strategies.Composite.GrossPhotosynthesisC.PhotosynthesisReductionAtFullLodgingVarInfo;
+                return GrossPhotosynthesisC.PhotosynthesisReductionAtFullLodgingVarInfo;
             }
         }
         public static VarInfo Q10ForMaintenanceRespirationVarInfo

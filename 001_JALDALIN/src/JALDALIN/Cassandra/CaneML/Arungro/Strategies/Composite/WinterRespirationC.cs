@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JALDALIN.Cassandra.CaneML.Canegro.Strategies.Composite;
-using JALDALIN.Cassandra.CaneML.Canegro.Strategies.BiomassPartitioning;
+using JALDALIN.Cassandra.CaneML.Arungro.Strategies.BiomassPartitioning;
 using JALDALIN.Cassandra.CaneML.Interfaces;
 using EC.DORDALIA.MARS.ModelLayer.Core;
 using EC.DORDALIA.MARS.ModelLayer.Strategy;
@@ -314,7 +314,7 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies.Composite
        /// <summary>
        /// AboveBelowGroundDryMassPartitioning.RootLengthPerMassOfRoot parameter
        /// </summary>
-       public static VarInfo RootLengthPerMassOfRootVarInfo { get { return JALDALIN.Cassandra.CaneML.Canegro.Strategies.BiomassPartitioning.AboveBelowGroundDryMassPartitioning.RootLengthPerMassOfRootVarInfo; } }
+       public static VarInfo RootLengthPerMassOfRootVarInfo { get { return JALDALIN.Cassandra.CaneML.Arungro.Strategies.BiomassPartitioning.AboveBelowGroundDryMassPartitioning.RootLengthPerMassOfRootVarInfo; } }
        #endregion	//Explicit parameters
 
 #endregion //Strategy Variables

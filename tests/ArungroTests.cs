@@ -1,0 +1,41 @@
+using CRA.AgroManagement;
+using JALDALIN.Cassandra.CaneML.Arungro.Strategies.Composite;
+using JALDALIN.Cassandra.CaneML.Interfaces;
+using Xunit;
+
+namespace Program.Tests
+{
+    public class ArungroTests
+    {
+        [Fact]
+        public void TheFirstDayAfterEmergenceGrowsTillers()
+        {
+            // Set up as the Arungro console does: defaults, then its own parameter values.
+            var arungro = new ArungroC();
+            arungro.SetParametersDefaultValue();
+            arungro.BaseTemperatureForEmergence = 8;
+            arungro.BaseTemperatureForTillerDevelopment = 7;
+            arungro.MaximumNumberOfLeavesPerTiller = 21;
+            arungro.MaximumRadiationConversionEfficiency = 13;
+            arungro.BaseTemperatureForPhotosynthesis = 8;
+
+            var statesexternal = new StatesExternal();
+            for (int k = 0; k < 10; k++)
+            {
+                statesexternal.SoilLayers.Add(new Layer { LayerThickness = 10, LayerBottomDepth = 10 + 10 * k, SoilWaterContent = 0.35, PermanentWiltingPoint = 0.2, FieldCapacity = 0.35, SoilPorosity = 0.5 });
+                statesexternal.SoilThickness += 10;
+            }
+
+            // A ratoon crop 200 degree-days after ratooning: today's warm day takes it past the
+            // 203 needed for emergence, into the window where the tiller maximum is set.
+            var states = new States { ThermalTimeFromPlantingOrRatooning = 200, RootBiomass = 10 };
+            var states1 = new States();
+            var auxiliary = new Auxiliary { RatoonCrop = true, SimulationYearID = 1 };
+            var exogenous = new Exogenous { DayOfYear = 120, AirTemperatureMaximum = 25, AirTemperatureMinimum = 15, MeanDailyTemperature = 20, GlobalRadiation = 18 };
+
+            arungro.Update(new Rates(), states, auxiliary, states1, exogenous, new RatesExternal(), statesexternal, new ActEvents());
+
+            Assert.True(states1.TillerPopulation > 0);
+        }
+    }
+}
