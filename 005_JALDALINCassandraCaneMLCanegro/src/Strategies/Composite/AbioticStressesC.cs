@@ -26,12 +26,15 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.Composite {
 		ModellingOptionsManager modellingOptionsManager;
 
 		/// <summary>
-		/// Public fields that default to false. Both stresses stay off until a caller sets them,
-		/// and Estimate then only writes neutral values. The static VarInfo objects below are
-		/// created empty and are not linked to these fields.
+		/// Both default to false. Both stresses stay off until a caller sets them, and Estimate
+		/// then only writes neutral values. The water flag is the parameter of CropWaterStressC
+		/// registered below, so setting it either way reaches the flag Estimate reads.
 		/// </summary>
-		public bool IsTheWaterStressSimulated;
-		public bool IsTheLodgingSimulated;
+		public bool IsTheWaterStressSimulated {
+			get { return cropwaterstress.IsTheWaterStressSimulated; }
+			set { cropwaterstress.IsTheWaterStressSimulated = value; }
+		}
+		public bool IsTheLodgingSimulated { get; set; }
 
 		/// <summary>
 		/// Field initializers run before the constructor body. The three sub-strategies therefore
@@ -113,8 +116,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.Composite {
 			InitializeComponent1();
 		}
 
-		static VarInfo isTheWaterStressSimulatedVarInfo = new VarInfo();
-		static VarInfo isTheLodgingSimulatedVarInfo = new VarInfo();
+		static VarInfo isTheLodgingSimulatedVarInfo = new VarInfo { Name = "IsTheLodgingSimulated", Description = "1 if lodging is simulated, 0 if not", DefaultValue = 0, MinValue = 0, MaxValue = 1, Units = "-", ValueType = VarInfoValueTypes.GetInstanceForName("Integer") };
 
 		public string Description {
 			get { return "Composite.AbioticStressesEstimator is a particular solver for a Estimator problem."
@@ -275,11 +277,10 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.Composite {
 		}
 
 		/// <summary>
-		/// Returns a static VarInfo shared by all instances. It is created empty in its field
-		/// initializer.
+		/// Static VarInfos shared by all instances; the water flag's is CropWaterStressC's own.
 		/// </summary>
 		public static VarInfo IsTheWaterStressSimulatedVarInfo {
-			get { return isTheWaterStressSimulatedVarInfo; }
+			get { return CropWaterStressC.IsTheWaterStressSimulatedVarInfo; }
 		}
 
 		public static VarInfo IsTheLodgingSimulatedVarInfo {

@@ -195,7 +195,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.Composite
 		{
 		}
 
-		private static VarInfo _IsTheNitrogenBalanceSimulatedVarInfo = new VarInfo();
+		private static VarInfo _IsTheNitrogenBalanceSimulatedVarInfo = new VarInfo { Name = "IsTheNitrogenBalanceSimulated", Description = "1 if the nitrogen stress on root growth is simulated, 0 if not", DefaultValue = 0, MinValue = 0, MaxValue = 1, Units = "-", ValueType = VarInfoValueTypes.GetInstanceForName("Integer") };
 
 		public static VarInfo IsTheNitrogenBalanceSimulatedVarInfo
 		{
@@ -407,13 +407,21 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.Composite
                     }
                 }
 
-                // Runs per layer on the same scalars, after the water factors are set, and only
-                // when the flag is true. Its output is not copied into the layer here.
+                // Runs per layer after the water factors are set, and only when the flag is true,
+                // on layer i's concentrations; otherwise the factor is neutral. Either way it is
+                // copied into the layer.
                 if (this.IsTheNitrogenBalanceSimulated)
                 {
                     // run NitrogenStress submodel
+                    statesexternal.AmmoniumConcentration = statesexternal.SoilLayers[i].AmmoniumConcentration;
+                    statesexternal.NitrateConcentration = statesexternal.SoilLayers[i].NitrateConcentration;
                     this._nitrogenStress.Update(rates, states, auxiliary, statesexternalmodulesdependencies, exogenous, ratesexternal, statesexternal, actevents);
                 }
+                else
+                {
+                    statesexternal.NitrogenStressForRootGrowth = 1.0;
+                }
+                statesexternal.SoilLayers[i].NitrogenStressForRootGrowth = statesexternal.NitrogenStressForRootGrowth;
             }   
 		}
 		#endregion 

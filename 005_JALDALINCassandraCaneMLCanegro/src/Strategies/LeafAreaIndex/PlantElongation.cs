@@ -105,7 +105,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.LeafAreaIndex
             // Inputs declare the Auxiliary and Exogenous properties that Estimate reads.
             PropertyDescription tempAuxiliaryList = new PropertyDescription();
             tempAuxiliaryList.DomainClassType = typeof(Auxiliary);
-            tempAuxiliaryList.PropertyName = "CropWaterStressExpansiveGrowth";
+            tempAuxiliaryList.PropertyName = "CropWaterStressExpansiveGrowth_SWDF2";
             tempAuxiliaryList.PropertyType = AuxiliaryVarInfo.CropWaterStressExpansiveGrowth_SWDF2.ValueType.TypeForCurrentValue;
             tempAuxiliaryList.PropertyVarInfo = AuxiliaryVarInfo.CropWaterStressExpansiveGrowth_SWDF2;
             timeIndependentDataList.Add(tempAuxiliaryList);

@@ -57,9 +57,9 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.Photosynthesis
         	    new PropertyDescription
         	    {
         		    DomainClassType = typeof(States),
-        		    PropertyName = "LodgingDamageScoreOnPhotosynthesis",
-        		    PropertyType = StatesVarInfo.LodgingDamageScoreOnPhotosynthesis.ValueType.TypeForCurrentValue,
-        		    PropertyVarInfo = StatesVarInfo.LodgingDamageScoreOnPhotosynthesis
+        		    PropertyName = "LodgingDamageScoreOnLightInterception",
+        		    PropertyType = StatesVarInfo.LodgingDamageScoreOnLightInterception.ValueType.TypeForCurrentValue,
+        		    PropertyVarInfo = StatesVarInfo.LodgingDamageScoreOnLightInterception
         	    },
         	    new PropertyDescription
         	    {
