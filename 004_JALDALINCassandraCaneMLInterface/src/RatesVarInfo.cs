@@ -249,9 +249,9 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces
             _TotalBiomassRate.Name = "TotalBiomassRate";
             _TotalBiomassRate.Description = "Daily increment in total biomass";
             _TotalBiomassRate.MaxValue = 100;
-            // TotalBiomassRate and StalkBiomassRate are the only rates here with a negative lower
-            // bound, so a daily net loss down to -1 t ha-1 day-1 is in range. All other rates
-            // start at 0.
+            // TotalBiomassRate and the rates partitioned from it (AerialDryMassIncrement,
+            // RootBiomassRate, StalkBiomassRate, NonStalkBiomassRate) have a negative lower bound,
+            // so a daily net loss down to -1 t ha-1 day-1 is in range. All other rates start at 0.
             _TotalBiomassRate.MinValue = -1;
             _TotalBiomassRate.DefaultValue = 0.5;
             _TotalBiomassRate.Units = "t ha-1 day-1";
@@ -263,7 +263,7 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces
             _AerialDryMassIncrement.Name = "AerialDryMassIncrement";
             _AerialDryMassIncrement.Description = "Aerial dry mass";
             _AerialDryMassIncrement.MaxValue = 1000;
-            _AerialDryMassIncrement.MinValue = 0;
+            _AerialDryMassIncrement.MinValue = -1;
             _AerialDryMassIncrement.DefaultValue = 0;
             _AerialDryMassIncrement.Units = "t ha-1 day-1";
             _AerialDryMassIncrement.URL = "http://";
@@ -272,7 +272,7 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces
             _RootBiomassRate.Name = "RootBiomassRate";
             _RootBiomassRate.Description = "Root dry mass increment converting daily biomass increments partitioned to roots";
             _RootBiomassRate.MaxValue = 1000;
-            _RootBiomassRate.MinValue = 0;
+            _RootBiomassRate.MinValue = -1;
             _RootBiomassRate.DefaultValue = 0;
             _RootBiomassRate.Units = "t ha-1 day-1";
             _RootBiomassRate.URL = "http://";
@@ -424,7 +424,7 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces
             // AerialDryMassIncrement is 1000, although this rate is the non-stalk share of that
             // increment.
             _NonStalkBiomassRate.MaxValue = 1;
-            _NonStalkBiomassRate.MinValue = 0;
+            _NonStalkBiomassRate.MinValue = -1;
             _NonStalkBiomassRate.DefaultValue = 0;
             _NonStalkBiomassRate.Units = "t ha-1 day-1";
             _NonStalkBiomassRate.URL = "http://";

@@ -709,7 +709,7 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces
                 // ha-1 (1 t = 1 000 000 g).
                 _ConversionEfficiency.Name = "ConversionEfficiency";
                 _ConversionEfficiency.Description = "PAR Conversion efficiency";
-                _ConversionEfficiency.MaxValue = 9.90E+00;
+                _ConversionEfficiency.MaxValue = 2.00E+01;
 
                 _ConversionEfficiency.MinValue = 0.00E+00;
                 _ConversionEfficiency.DefaultValue = 5.00E+00;
@@ -961,7 +961,7 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces
 
                 _GrossPhotosynthesis.Name = "GrossPhotosynthesis";
                 _GrossPhotosynthesis.Description = "Gross photosynthesis";
-                _GrossPhotosynthesis.MaxValue = 2.00E+02;
+                _GrossPhotosynthesis.MaxValue = 1.00E+03;
 
                 _GrossPhotosynthesis.MinValue = 0.00E+00;
                 _GrossPhotosynthesis.DefaultValue = 5.00E+01;
@@ -1239,7 +1239,7 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces
                 // height: the default of 0.5 cm is 0.005 m.
                 _LengthOfHighestTotalExpandedLeaf.Name = "LengthOfHighestTotalExpandedLeaf";
                 _LengthOfHighestTotalExpandedLeaf.Description = "Length of highest total expanded leaf";
-                _LengthOfHighestTotalExpandedLeaf.MaxValue = 1.00E+01;
+                _LengthOfHighestTotalExpandedLeaf.MaxValue = 1.00E+04;
 
                 _LengthOfHighestTotalExpandedLeaf.MinValue = 0.00E+00;
                 _LengthOfHighestTotalExpandedLeaf.DefaultValue = 5.00E-01;

@@ -353,12 +353,10 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.Composite
 					localConditions.AddCondition(r0);
 				}
 
-				// The guard keeps a zero leaf count from indexing leaf -1. The index uses the
-				// states1 leaf count, so that tiller's LeafStates must have at least that many
-				// entries.
-				if (states1.TillerStates[i].NumOfNoMoreExpandingLeaves > 0)
+				// The guard keeps a zero leaf count from indexing leaf -1.
+				if (states.TillerStates[i].NumOfNoMoreExpandingLeaves > 0)
 				{
-					JALDALIN.Cassandra.CaneML.Interfaces.StatesVarInfo.LeafLength.CurrentValue = states.TillerStates[i].LeafStates[states1.TillerStates[i].NumOfNoMoreExpandingLeaves - 1].LeafLength;
+					JALDALIN.Cassandra.CaneML.Interfaces.StatesVarInfo.LeafLength.CurrentValue = states.TillerStates[i].LeafStates[states.TillerStates[i].NumOfNoMoreExpandingLeaves - 1].LeafLength;
 					RangeBasedCondition r1 = new RangeBasedCondition(JALDALIN.Cassandra.CaneML.Interfaces.StatesVarInfo.LeafLength);
 					if (r1.ApplicableVarInfoValueTypes.Contains(JALDALIN.Cassandra.CaneML.Interfaces.StatesVarInfo.LeafLength.ValueType))
 					{

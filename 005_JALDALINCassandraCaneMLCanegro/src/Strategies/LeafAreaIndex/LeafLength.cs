@@ -78,7 +78,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.LeafAreaIndex
                 MaxLeafLengthPerLeafNumber3.DefaultValue = 21.8;
                 MaxLeafLengthPerLeafNumber3.Description = Resources.VarInfoMaximumLeafLengthBasedOnLeafNumberCoefficient;
                 MaxLeafLengthPerLeafNumber3.Id = 0;
-                MaxLeafLengthPerLeafNumber3.MaxValue = 40;
+                MaxLeafLengthPerLeafNumber3.MaxValue = 110;
                 MaxLeafLengthPerLeafNumber3.MinValue = -10;
                 MaxLeafLengthPerLeafNumber3.Name = "MaxLeafLengthPerLeafNumber3";
                 MaxLeafLengthPerLeafNumber3.Size = 1;
@@ -409,7 +409,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.LeafAreaIndex
             #region P5 Max-Leaf-Length-12 Parameter
             MaxLeafLengthPerLeafNumber3VarInfo.Name = "MaxLeafLengthPerLeafNumber3";
             MaxLeafLengthPerLeafNumber3VarInfo.Description = Resources.VarInfoMaximumLeafLengthBasedOnLeafNumberCoefficient;
-            MaxLeafLengthPerLeafNumber3VarInfo.MaxValue = 40;
+            MaxLeafLengthPerLeafNumber3VarInfo.MaxValue = 110;
             MaxLeafLengthPerLeafNumber3VarInfo.MinValue = -10;
             MaxLeafLengthPerLeafNumber3VarInfo.DefaultValue = 21.8;
             MaxLeafLengthPerLeafNumber3VarInfo.Units = "-";

@@ -187,7 +187,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.LeafAreaIndex
 			_par3.DefaultValue = 7.75;
 			_par3.Description = "It determines the relation by ordering of the second degree of the leaf number by the leaf width maximum per leaf.";
 			_par3.Id = (int)0;
-			_par3.MaxValue = (double)10;
+			_par3.MaxValue = (double)100;
 			_par3.MinValue = (double)-10;
 			_par3.Name = "MaxLeafWidthPerLeafNumber3";
 			_par3.Size = 1;
@@ -410,7 +410,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.LeafAreaIndex
 
 			MaxLeafWidthPerLeafNumber3VarInfo.Name = "MaxLeafWidthPerLeafNumber3";
 			MaxLeafWidthPerLeafNumber3VarInfo.Description = "It determines the relation by ordering of the second degree of the leaf number by the leaf width maximum per leaf.";
-			MaxLeafWidthPerLeafNumber3VarInfo.MaxValue = (double)10;
+			MaxLeafWidthPerLeafNumber3VarInfo.MaxValue = (double)100;
 			MaxLeafWidthPerLeafNumber3VarInfo.MinValue = (double)-10;
 			MaxLeafWidthPerLeafNumber3VarInfo.DefaultValue = 7.75;
 			MaxLeafWidthPerLeafNumber3VarInfo.Units = "[Adimensional]";

@@ -320,7 +320,7 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies
 
             try
             {
-                global::JALDALIN.Cassandra.CaneML.Interfaces.StatesVarInfo.ConversionEfficiency.CurrentValue = states.ConversionEfficiency;
+                global::JALDALIN.Cassandra.CaneML.Interfaces.AuxiliaryVarInfo.MaximumTillerPopulation.CurrentValue = auxiliary.MaximumTillerPopulation;
                 ConditionsCollection conditions = new ConditionsCollection();
                 Preconditions preconditions = new Preconditions();
                 RangeBasedCondition cond_outMaximumTillerPopulation = new RangeBasedCondition(global::JALDALIN.Cassandra.CaneML.Interfaces.AuxiliaryVarInfo.MaximumTillerPopulation);

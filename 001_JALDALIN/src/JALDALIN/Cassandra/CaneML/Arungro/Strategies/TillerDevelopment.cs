@@ -80,7 +80,7 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies {
                                                                                              Description = @"Base air temperature",
                                                                                              Id = 0,
                                                                                              MaxValue = 20.0,
-                                                                                             MinValue = 10.0,
+                                                                                             MinValue = 0.0,
                                                                                              Name = @"BaseTemperatureForTillerDevelopment",
                                                                                              Size = 1,
                                                                                              Units = @"°C",
@@ -542,7 +542,7 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies {
             BaseTemperatureForTillerDevelopmentVarInfo.Name = @"BaseTemperatureForTillerDevelopment";
             BaseTemperatureForTillerDevelopmentVarInfo.Description = @"Base air temperature";
             BaseTemperatureForTillerDevelopmentVarInfo.MaxValue = 20.0;
-            BaseTemperatureForTillerDevelopmentVarInfo.MinValue = 10.0;
+            BaseTemperatureForTillerDevelopmentVarInfo.MinValue = 0.0;
             BaseTemperatureForTillerDevelopmentVarInfo.DefaultValue = 16.0;
             BaseTemperatureForTillerDevelopmentVarInfo.Units = @"°C";
             BaseTemperatureForTillerDevelopmentVarInfo.ValueType = VarInfoValueTypes.GetInstanceForName(@"Double");

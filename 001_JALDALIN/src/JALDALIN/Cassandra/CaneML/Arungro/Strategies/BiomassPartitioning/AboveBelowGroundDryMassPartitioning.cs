@@ -615,8 +615,8 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies.BiomassPartitioning
         }
 
         /// <summary>
-        /// Checks the inputs and the four parameters against their declared ranges. Only
-        /// TotalBiomass and TotalBiomassRate are copied into their VarInfo objects here.
+        /// Checks the inputs and the four parameters against their declared ranges. The four
+        /// inputs are copied into their VarInfo objects first.
         /// </summary>
         public string TestPreConditions(Rates rates, States states, Auxiliary auxiliary, States states1, Exogenous exogenous, RatesExternal ratesexternal, StatesExternal statesexternal, string callID)
         {
@@ -624,6 +624,8 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies.BiomassPartitioning
             {
                 StatesVarInfo.TotalBiomass.CurrentValue = states.TotalBiomass;
                 RatesVarInfo.TotalBiomassRate.CurrentValue = rates.TotalBiomassRate;
+                RatesVarInfo.AerialDryMassMaintenanceRespirationRate.CurrentValue = rates.AerialDryMassMaintenanceRespirationRate;
+                RatesVarInfo.RootBiomassMaintenanceRespirationRate.CurrentValue = rates.RootBiomassMaintenanceRespirationRate;
                 var testConditions = new ConditionsCollection();
                 var preconditions = new Preconditions();
 

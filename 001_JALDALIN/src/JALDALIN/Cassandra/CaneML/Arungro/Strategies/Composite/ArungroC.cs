@@ -1404,9 +1404,9 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies.Composite
             {
                 // The range condition reads the value from this shared static VarInfo, so the
                 // value has to be copied in before the condition is built. The value copied is the
-                // one in states. The total Estimate wrote on this step is in states1. The copy is
-                // visible to every instance, because the VarInfo is static.
-                JALDALIN.Cassandra.CaneML.Interfaces.StatesVarInfo.ThermalTimeFromPlantingOrRatooning.CurrentValue = states.ThermalTimeFromPlantingOrRatooning;
+                // total Estimate wrote on this step, in states1. The copy is visible to every
+                // instance, because the VarInfo is static.
+                JALDALIN.Cassandra.CaneML.Interfaces.StatesVarInfo.ThermalTimeFromPlantingOrRatooning.CurrentValue = states1.ThermalTimeFromPlantingOrRatooning;
                 EC.DORDALIA.MARS.ModelLayer.Core.ConditionsCollection conditions = new EC.DORDALIA.MARS.ModelLayer.Core.ConditionsCollection();
                 EC.DORDALIA.MARS.ModelLayer.Core.Preconditions preconditions = new EC.DORDALIA.MARS.ModelLayer.Core.Preconditions();
                 RangeBasedCondition ThermalTimeFromPlantingOrRatooningRange = new RangeBasedCondition(JALDALIN.Cassandra.CaneML.Interfaces.StatesVarInfo.ThermalTimeFromPlantingOrRatooning);
@@ -1420,15 +1420,16 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies.Composite
         
             // Sub-model results are concatenated in the same order as the fields, the
             // associated-strategies list and SetParametersDefaultValue. Each sub-model is passed
-            // "ArungroC->" as its call ID so its messages can be told apart from this class's own.
-            condString += MaximumTillerDevelopmentP.TestPostConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, "ArungroC->");
-            condString += AbioticStressesP.TestPostConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, "ArungroC->");
-            condString += TillerDevelopmentP.TestPostConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, "ArungroC->");
-            condString += LeafAreaIndexP.TestPostConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, "ArungroC->");
-            condString += PhotosynthesisP.TestPostConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, "ArungroC->");
-            condString += BiomassPartitioningP.TestPostConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, "ArungroC->");
-            condString += SizeGrowthP.TestPostConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, "ArungroC->");
-            condString += WinterRespirationP.TestPostConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, "ArungroC->");
+            // the call ID followed by "ArungroC->" so its messages can be told apart from this
+            // class's own.
+            condString += MaximumTillerDevelopmentP.TestPostConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, callID + "ArungroC->");
+            condString += AbioticStressesP.TestPostConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, callID + "ArungroC->");
+            condString += TillerDevelopmentP.TestPostConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, callID + "ArungroC->");
+            condString += LeafAreaIndexP.TestPostConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, callID + "ArungroC->");
+            condString += PhotosynthesisP.TestPostConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, callID + "ArungroC->");
+            condString += BiomassPartitioningP.TestPostConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, callID + "ArungroC->");
+            condString += SizeGrowthP.TestPostConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, callID + "ArungroC->");
+            condString += WinterRespirationP.TestPostConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, callID + "ArungroC->");
             // The combined sub-model messages are reported once here. They are not part of the
             // string this method returns.
             if (condString != "") preconditions.TestsOut(condString, true);
@@ -1473,14 +1474,14 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies.Composite
                     conditions.AddCondition(SimulationYearIDRange);
                
                 string condString = "";
-                condString += MaximumTillerDevelopmentP.TestPreConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, "ArungroC->");
-                condString += AbioticStressesP.TestPreConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, "ArungroC->");
-                condString += TillerDevelopmentP.TestPreConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, "ArungroC->");
-                condString += LeafAreaIndexP.TestPreConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, "ArungroC->");
-                condString += PhotosynthesisP.TestPreConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, "ArungroC->");
-                condString += BiomassPartitioningP.TestPreConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, "ArungroC->");
-                condString += SizeGrowthP.TestPreConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, "ArungroC->");
-                condString += WinterRespirationP.TestPreConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, "ArungroC->");
+                condString += MaximumTillerDevelopmentP.TestPreConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, callID + "ArungroC->");
+                condString += AbioticStressesP.TestPreConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, callID + "ArungroC->");
+                condString += TillerDevelopmentP.TestPreConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, callID + "ArungroC->");
+                condString += LeafAreaIndexP.TestPreConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, callID + "ArungroC->");
+                condString += PhotosynthesisP.TestPreConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, callID + "ArungroC->");
+                condString += BiomassPartitioningP.TestPreConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, callID + "ArungroC->");
+                condString += SizeGrowthP.TestPreConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, callID + "ArungroC->");
+                condString += WinterRespirationP.TestPreConditions(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, callID + "ArungroC->");
                 // Sub-model precondition messages are reported together here and are left out of
                 // the returned string.
                 if (condString != "") preconditions.TestsOut(condString, true);

@@ -1,0 +1,81 @@
+using System;
+using System.IO;
+using CRA.AgroManagement;
+using EC.DORDALIA.MARS.ModelLayer.Core;
+using JALDALIN.Cassandra.CaneML.Canegro;
+using JALDALIN.Cassandra.CaneML.Canegro.Strategies.Composite;
+using JALDALIN.Cassandra.CaneML.Interfaces;
+using Xunit;
+
+namespace Program.Tests
+{
+    public class CheckedUpdateTests
+    {
+        /// <summary>
+        /// One checked step of CanegroC set up as the La Pongola program sets it, on the day of emergence, so that every
+        /// sub-model runs and is checked. Returns what was written to standard error; the log goes to logFile.
+        /// </summary>
+        static string CheckedStep(Action<CanegroC> setParameters, string logFile)
+        {
+            var canegro = new CanegroC();
+            canegro.SetParametersDefaultValue();
+            canegro.MaximumRadiationConversionEfficiency = 10;
+            setParameters(canegro);
+            var statesexternal = new StatesExternal();
+            for (int k = 0; k < 10; k++)
+            {
+                statesexternal.SoilLayers.Add(new Layer { LayerThickness = 10, LayerBottomDepth = 10 + 10 * k, SoilWaterContent = 0.35, PermanentWiltingPoint = 0.2, FieldCapacity = 0.35, SoilPorosity = 0.5, WeightFactorForRootDistribution = 1 });
+                statesexternal.SoilThickness += 10;
+            }
+            // A warm day adds 15 degree-days: from 420 the total passes the 428 of a plant crop.
+            var states = new States { ThermalTimeFromPlantingOrRatooning = 420 };
+            var exogenous = new Exogenous { DayOfYear = 10, AirTemperatureMaximum = 30, AirTemperatureMinimum = 20, MeanDailyTemperature = 25, GlobalRadiation = 22 };
+
+            TextWriter oldError = Console.Error;
+            string oldLog = Preconditions.LogFilePath;
+            var error = new StringWriter();
+            Console.SetError(error);
+            Preconditions.LogFilePath = logFile;
+            try
+            {
+                new CanegroAPI().Update(canegro, new Rates(), states, new Auxiliary(), new States(), exogenous, statesexternal, new RatesExternal(), new ActEvents(), true, "day 1");
+            }
+            finally
+            {
+                Console.SetError(oldError);
+                Preconditions.LogFilePath = oldLog;
+            }
+            return error.ToString();
+        }
+
+        [Fact]
+        public void AValidStepReportsNothing()
+        {
+            string log = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".log");
+
+            string error = CheckedStep(c => { }, log);
+
+            Assert.Equal("", error);
+            Assert.False(File.Exists(log));
+        }
+
+        [Fact]
+        public void AParameterOutOfItsRangeIsReportedAndLogged()
+        {
+            string log = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".log");
+            try
+            {
+                string error = CheckedStep(c => c.ModellingOptionsManager.GetParameterByName("BaseTemperatureForEmergence").CurrentValue = 35.0, log);
+
+                string violation = "day 1: BaseTemperatureForEmergence = 35 is outside [0, 30]";
+                Assert.Contains(violation, error);
+                Assert.Contains("CanegroC", error);
+                Assert.Contains(violation, File.ReadAllText(log));
+            }
+            finally
+            {
+                File.Delete(log);
+            }
+        }
+    }
+}
