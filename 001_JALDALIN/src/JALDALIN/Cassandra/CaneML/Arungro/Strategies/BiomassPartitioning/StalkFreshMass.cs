@@ -138,8 +138,8 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies.BiomassPartitioning
             try
             {
                 // The range condition reads the value from the shared StatesVarInfo descriptor, so
-                // the current state must be copied there before the condition is verified.
-                StatesVarInfo.StalkFreshMass.CurrentValue = states.StalkFreshMass; 
+                // the new state must be copied there before the condition is verified.
+                StatesVarInfo.StalkFreshMass.CurrentValue = states1.StalkFreshMass; 
 
 
                  ConditionsCollection _conditionsCollection = new ConditionsCollection();
