@@ -37,5 +37,19 @@ namespace Program.Tests
 
             Assert.True(states1.TillerPopulation > 0);
         }
+
+        [Fact]
+        public void TheExtinctionCoefficientFollowsTheLeavesOnThePrimaryTiller()
+        {
+            var interception = new PARInterceptionC();
+            interception.SetParametersDefaultValue();
+            var states = new States { TotalNumberOfLeavesOnPrimaryTiller = 10, GreenLeafAreaIndex = 2 };
+            var states1 = new States { TotalNumberOfLeavesOnPrimaryTiller = 10 };
+            var auxiliary = new Auxiliary();
+
+            interception.Update(new Rates(), states, auxiliary, states1, new Exogenous { GlobalRadiation = 20 }, new RatesExternal(), new StatesExternal(), new ActEvents());
+
+            Assert.Equal(0.013 * 10 + interception.MinimumCanopyExtinctionCoefficient, auxiliary.PARExtinctionCoefficient, 12);
+        }
     }
 }

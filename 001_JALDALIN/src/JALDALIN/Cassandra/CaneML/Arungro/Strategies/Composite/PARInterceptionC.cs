@@ -362,12 +362,12 @@ string errstr = " Calling update in " + this.GetType().Name + ", due to error of
 #region Estimates
 
 /// <summary>
-/// Only _InterceptedPAR is updated. Its result then drives the capture and reset of the critical
+/// _PARExtinctionCoefficient, then _InterceptedPAR, is updated. The latter's result drives the capture and reset of the critical
 /// cohort count.
 /// </summary>
 public void Estimate(Rates rates, States states, Auxiliary auxiliary, States states1, Exogenous exogenous, RatesExternal ratesexternal, StatesExternal statesexternal, ActEvents actevents)
 {
-auxiliary.PARExtinctionCoefficient = 0.29;
+_PARExtinctionCoefficient.Update(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, actevents);
 // Runs before the cohort checks below, because both checks read the
 // LightInterceptionCorrectedForLodging this call produces.
 _InterceptedPAR.Update(rates, states, auxiliary, states1, exogenous, ratesexternal, statesexternal, actevents);
