@@ -461,11 +461,11 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies.Composite
                 while (realNumOfDyingTillers > 0)
                 {
                     IndexPreservingDyingTiller = 0;
-                    // The live count is used as a list index, so this picks the last live cohort
-                    // only while every live entry comes before every dead one. If no cohort is
+                    // This holds one more than the position of the last live cohort in the list,
+                    // whatever dead entries lie before or after it. If no cohort is
                     // alive while tillers remain to be removed, the index is -1 and the indexer
                     // throws.
-                    foreach (TillerAuxiliary t in auxiliary.TillerAuxiliary) { if (t.IsTillerAlive == true) { IndexPreservingDyingTiller++; } };
+                    for (int i = 0; i < auxiliary.TillerAuxiliary.Count; i++) { if (auxiliary.TillerAuxiliary[i].IsTillerAlive == true) { IndexPreservingDyingTiller = i + 1; } };
                     // A cohort no larger than the remaining loss dies whole. For example, with
                     // live cohorts of 4 and 2 and a loss of 3, the cohort of 2 dies and 1 is left
                     // for the next pass.
