@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using CRA.AgroManagement;
 using EC.DORDALIA.MARS.ModelLayer.Core;
+using JALDALIN.Cassandra.CaneML.Arungro.Strategies.Photosynthesis;
 using JALDALIN.Cassandra.CaneML.Canegro;
 using JALDALIN.Cassandra.CaneML.Canegro.Strategies.Composite;
 using JALDALIN.Cassandra.CaneML.Interfaces;
@@ -74,6 +75,36 @@ namespace Program.Tests
             }
             finally
             {
+                File.Delete(log);
+            }
+        }
+
+        [Fact]
+        public void ANewStateOutOfItsRangeIsReported()
+        {
+            string log = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".log");
+            TextWriter oldError = Console.Error;
+            string oldLog = Preconditions.LogFilePath;
+            Console.SetError(new StringWriter());
+            Preconditions.LogFilePath = log;
+            try
+            {
+                // A dark day whose maintenance respiration is more than the biomass left.
+                var net = new NetPhotosynthesis();
+                var rates = new Rates { MaintenanceRespirationRate = 0.5 };
+                var states = new States { TotalBiomass = 0.2 };
+                var states1 = new States();
+                var auxiliary = new Auxiliary { CropWaterStressCarbonAssimilation_SWDF1 = 1 };
+                net.Update(rates, states, auxiliary, states1, new Exogenous(), new RatesExternal(), new StatesExternal(), new ActEvents());
+
+                string report = net.TestPostConditions(rates, states, auxiliary, states1, new Exogenous(), new RatesExternal(), new StatesExternal(), "day 1");
+
+                Assert.Contains("day 1: TotalBiomass = -0.3", report);
+            }
+            finally
+            {
+                Console.SetError(oldError);
+                Preconditions.LogFilePath = oldLog;
                 File.Delete(log);
             }
         }

@@ -211,7 +211,7 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies.Photosynthesis
             {
                 // Populating the model variables that are tested
                 RatesVarInfo.TotalBiomassRate.CurrentValue = rates.TotalBiomassRate;
-                StatesVarInfo.TotalBiomass.CurrentValue = states.TotalBiomass;
+                StatesVarInfo.TotalBiomass.CurrentValue = states1.TotalBiomass;
 
                 var diagnosticoutput = new ConditionsCollection();
 
