@@ -592,11 +592,11 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies {
                                          Exogenous exogenous, RatesExternal ratesexternal, StatesExternal statesexternal,
                                          string callID) {
             try {
-                // The outputs are copied from states into the shared VarInfos before the
+                // The outputs are copied from states1 into the shared VarInfos before the
                 // conditions are built, because the range check reads CurrentValue.
-                StatesVarInfo.ThermalTimeForTillerDevelopment.CurrentValue = states.ThermalTimeForTillerDevelopment;
-                StatesVarInfo.TotMaxTillerPopulation.CurrentValue = states.TotMaxTillerPopulation;
-                StatesVarInfo.TillerPopulation.CurrentValue = states.TillerPopulation;
+                StatesVarInfo.ThermalTimeForTillerDevelopment.CurrentValue = states1.ThermalTimeForTillerDevelopment;
+                StatesVarInfo.TotMaxTillerPopulation.CurrentValue = states1.TotMaxTillerPopulation;
+                StatesVarInfo.TillerPopulation.CurrentValue = states1.TillerPopulation;
                 var conditionsCollection = new ConditionsCollection();
                 var preconditions = new Preconditions();
                 var ThermalTimeForTillerDevelopmentCondition =
