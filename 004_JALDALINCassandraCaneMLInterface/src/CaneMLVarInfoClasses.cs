@@ -203,9 +203,9 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces
 			// LengthOfHighestTotalExpandedLeaf
 			_LengthOfHighestTotalExpandedLeaf.Name = "LengthOfHighestTotalExpandedLeaf";
 			_LengthOfHighestTotalExpandedLeaf.Description = "Length of highest total expanded leaf";
-			_LengthOfHighestTotalExpandedLeaf.MaxValue = 10;
+			_LengthOfHighestTotalExpandedLeaf.MaxValue = 1000;
 			_LengthOfHighestTotalExpandedLeaf.MinValue = 0;
-			_LengthOfHighestTotalExpandedLeaf.DefaultValue = 0.5;
+			_LengthOfHighestTotalExpandedLeaf.DefaultValue = 50;
 			// This length is in centimetres, unlike the two stalk heights, which are in metres.
 			_LengthOfHighestTotalExpandedLeaf.Units = "cm";
 			_LengthOfHighestTotalExpandedLeaf.URL = "http://";
