@@ -254,9 +254,8 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces
 			_TotalLeafAreaPerTiller = 0;
 			_ThermalTimeForLeavesEmission = 0;
 			_StalkHeight = 0;
-			// Unlike the constructor, this leaves LeafStates null rather than empty, so callers
-			// must assign a new list before adding leaf states.
-			_LeafStates = null;
+			// As in the constructor, LeafStates is reset to a new empty list.
+			_LeafStates = new List<LeafStates>();
 			_NumOfNoMoreExpandingGreenLeaves = 0;
 			_TotalNumOfGreenLeaves = 0;
 			_StalkHeightIncludingHighestTotalExpandedLeaf = 0;
