@@ -30,6 +30,7 @@ namespace Program.Tests
 
             Assert.True(clone.ClearValues());
             Assert.Equal(0, clone.AerialDryMass);
+            clone.TillerStates.Add(new TillerStates());
             Assert.Equal(2, original.AerialDryMass);
         }
     }

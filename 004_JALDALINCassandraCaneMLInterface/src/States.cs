@@ -49,7 +49,7 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces
         private double _ActualStructuralSink;
         /// <summary>
         /// Starts as an empty list, so a new instance can be filled without a null check.
-        /// ClearValues does not keep this guarantee, because it sets the field to null.
+        /// ClearValues keeps this guarantee, because it replaces the field with another empty list.
         /// </summary>
         private List<TillerStates> _TillerStates = new List<TillerStates>();
         private double _GrossPhotosynthesis;
@@ -761,9 +761,8 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces
         public virtual Boolean ClearValues()
         {
             // Every field declared above must also be reset here. A field left out of this list
-            // keeps its value through a reset. Numbers return to 0 and the root list to an empty
-            // list, which matches a freshly constructed object except for TillerStates: a new
-            // object holds an empty list, while a reset one holds null.
+            // keeps its value through a reset. Numbers return to 0 and both lists to an empty
+            // list, which matches a freshly constructed object.
             _ConversionEfficiency = 0;
             _ReferenceRootLengthDensity = 0;
             _StressDays = 0;
@@ -785,11 +784,9 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces
             _TotalStalkMass = 0;
             _StalkSucroseMass = 0;
             _ActualStructuralSink = 0;
-            // Unlike every other field, the tiller list is set to null here instead of being
-            // emptied. After ClearValues the TillerStates getter returns null, so code that adds
-            // to it or iterates over it after a reset must assign a new list first, or it throws a
-            // NullReferenceException.
-            this._TillerStates = null;
+            // The tiller list is replaced by a new empty list, so code that adds to it or iterates
+            // over it after a reset works as it does on a freshly constructed object.
+            this._TillerStates = new List<TillerStates>();
             _GrossPhotosynthesis = 0;
             _MaintenanceRespiration = 0;
             _TotMaxTillerPopulation = 0;
