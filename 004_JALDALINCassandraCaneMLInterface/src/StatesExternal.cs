@@ -141,9 +141,8 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces {
 			get { return _parametersIO.GetCachedProperties(typeof(IDomainClass));  }
 		}
 		/// <summary>
-		/// Unlike the constructor, this sets SoilLayers to null rather than to an empty list. Code
-		/// that adds layers after ClearValues must assign a new list first, or it gets a
-		/// NullReferenceException.
+		/// Like the constructor, this sets SoilLayers to a new empty list, so layers can be added
+		/// after ClearValues without first assigning a list.
 		/// </summary>
 		public virtual bool ClearValues() {
 			_SoilWaterContent = 0;
@@ -156,7 +155,7 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces {
 			_BulkDensity = 0;
 			_FieldCapacity = 0;
 			_PermanentWiltingPoint = 0;
-			_SoilLayers = null;
+			_SoilLayers = new List<Layer>();
 			_SoilThickness = 0;
 			_WeightFactorForRootDistribution = 0;
 			_RootLengthDensityCoefficient = 0;
