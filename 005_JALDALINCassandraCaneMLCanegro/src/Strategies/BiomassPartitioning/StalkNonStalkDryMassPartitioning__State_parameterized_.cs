@@ -24,9 +24,9 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.BiomassPartitioning
                     {
                         //Check conditions related to point type variables
                         AuxiliaryVarInfo.StalkPartitioningCoefficient.CurrentValue = auxiliary.StalkPartitioningCoefficient;
-                        StatesVarInfo.ThermalTimeForStalkElongation.CurrentValue = states.ThermalTimeForStalkElongation;
-                        StatesVarInfo.StalkDryMass.CurrentValue = states.StalkDryMass;
-                        StatesVarInfo.NonStalkAerialDryMass.CurrentValue = states.NonStalkAerialDryMass;
+                        StatesVarInfo.ThermalTimeForStalkElongation.CurrentValue = states1.ThermalTimeForStalkElongation;
+                        StatesVarInfo.StalkDryMass.CurrentValue = states1.StalkDryMass;
+                        StatesVarInfo.NonStalkAerialDryMass.CurrentValue = states1.NonStalkAerialDryMass;
                         RatesVarInfo.StalkBiomassRate.CurrentValue = rates.StalkBiomassRate;
                         RatesVarInfo.NonStalkBiomassRate.CurrentValue = rates.NonStalkBiomassRate;
                         
