@@ -28,8 +28,9 @@ namespace Program.Tests
                 statesexternal.SoilLayers.Add(new Layer { LayerThickness = 10, LayerBottomDepth = 10 + 10 * k, SoilWaterContent = 0.35, PermanentWiltingPoint = 0.2, FieldCapacity = 0.35, SoilPorosity = 0.5, WeightFactorForRootDistribution = 1 });
                 statesexternal.SoilThickness += 10;
             }
-            // A warm day adds 15 degree-days: from 420 the total passes the 428 of a plant crop.
-            var states = new States { ThermalTimeFromPlantingOrRatooning = 420 };
+            // A warm day adds 15 degree-days: from 420 the total passes the 428 of a plant crop. The crop already holds
+            // some stalk: with none, the new stalk sucrose content is 0/0.
+            var states = new States { ThermalTimeFromPlantingOrRatooning = 420, StalkDryMass = 1 };
             var exogenous = new Exogenous { DayOfYear = 10, AirTemperatureMaximum = 30, AirTemperatureMinimum = 20, MeanDailyTemperature = 25, GlobalRadiation = 22 };
 
             TextWriter oldError = Console.Error;

@@ -509,9 +509,9 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.BiomassPartitioning
                 // temporarily set the (limited) variable values that could be used
                 RatesVarInfo.StalkStructuralMassIncrement.CurrentValue = rates.StalkStructuralMassIncrement;
                 RatesVarInfo.StalkSucroseMassIncrement.CurrentValue = rates.StalkSucroseMassIncrement;
-                StatesVarInfo.StalkSucroseContent.CurrentValue = states.StalkSucroseContent;
-                StatesVarInfo.StalkSucroseMass.CurrentValue = states.StalkSucroseMass;
-                StatesVarInfo.StalkStructuralMass.CurrentValue = states.StalkStructuralMass;
+                StatesVarInfo.StalkSucroseContent.CurrentValue = states1.StalkSucroseContent;
+                StatesVarInfo.StalkSucroseMass.CurrentValue = states1.StalkSucroseMass;
+                StatesVarInfo.StalkStructuralMass.CurrentValue = states1.StalkStructuralMass;
 
                 ConditionsCollection postConditions = new ConditionsCollection();
                 Preconditions testPreCond = new Preconditions();
