@@ -129,7 +129,7 @@ rates.RootLengthDensityDeath.Add(0);
 rates.RootLengthDensityGrowth.Add(0); }
 }
 // states1 starts from the current densities in states before any rooted layer is updated.
-states1.RootLengthDensity = states.RootLengthDensity;
+states1.RootLengthDensity = states.RootLengthDensity.ToList();
 double sumWeightedRootLengthDensity = 0;
 // The coefficient strategy reads scalar layer fields, so each layer's values are copied into
 // statesexternal before the call. The result is then copied back into the same layer.
