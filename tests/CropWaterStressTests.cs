@@ -64,5 +64,17 @@ namespace Program.Tests
 
             Assert.Equal(1, auxiliary.WaterStressOnTillerDevelopment);
         }
+
+        [Fact]
+        public void NoUptakeAndNoCanopyLeaveGrowthUnstressed()
+        {
+            states.TotalLeafAreaIndex = 0; // no transpiration demand yet
+            ratesexternal.PotentialRootWaterUptakeFromTheSoil = 0;
+
+            RunDay();
+
+            Assert.Equal(1, auxiliary.CropWaterStressCarbonAssimilation_SWDF1);
+            Assert.Equal(1, auxiliary.CropWaterStressExpansiveGrowth_SWDF2);
+        }
     }
 }

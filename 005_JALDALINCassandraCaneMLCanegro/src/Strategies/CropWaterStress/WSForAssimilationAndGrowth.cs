@@ -830,6 +830,12 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.CropWaterStress
             // positive uptake and a zero transpiration rate the ratio is positive infinity, which
             // the caps below turn into 1. A negative ratio is floored to 0 further down.
             double CropWaterStress = ratesexternal.PotentialRootWaterUptakeFromTheSoil / rates.MaximumTranspirationRate;
+            // With zero uptake and a zero transpiration rate there is no demand, so the ratio is
+            // treated like the zero-demand case above and the caps below turn it into 1.
+            if (double.IsNaN(CropWaterStress))
+            {
+                CropWaterStress = double.PositiveInfinity;
+            }
             // The factor is the ratio divided by the coefficient and capped at 1. With the default
             // coefficient 1 and a ratio of 0.6, SWDF1 is 0.6. A smaller coefficient gives a larger
             // factor for the same ratio.
