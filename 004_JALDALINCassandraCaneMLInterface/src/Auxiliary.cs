@@ -24,8 +24,8 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces
         private double _CanopyCoverCoefficient;
         private bool _IsThePlantSeverelyStressed;
         /// <summary>
-        /// New instances start with an empty list, so tillers can be added without a null check
-        /// until ClearValues sets the field to null.
+        /// New instances start with an empty list, and ClearValues puts back another, so tillers
+        /// can be added without a null check.
         /// </summary>
         private List<TillerAuxiliary> _TillerAuxiliary = new List<TillerAuxiliary>();
         private bool _IsTillerAlive;
@@ -471,15 +471,14 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces
         public virtual Boolean ClearValues()
         {
             // Every field must be reset here, because one that is omitted keeps its value after a
-            // reset. Flags go back to false and numbers to 0, matching a new instance except for
-            // TillerAuxiliary, which a new instance holds as an empty list.
+            // reset. Flags go back to false, numbers to 0 and TillerAuxiliary to an empty list,
+            // matching a new instance.
             _PARExtinctionCoefficient = 0;
             _CanopyCoverCoefficient = 0;
             _IsThePlantSeverelyStressed = false;
-            // As in States, the tiller list is set to null instead of emptied. After ClearValues
-            // the TillerAuxiliary getter returns null, and it must be given a new list before any
-            // element is added or read.
-            this._TillerAuxiliary = null;
+            // As in States, the tiller list is replaced by a new empty list, so elements can be
+            // added or read after a reset as on a new instance.
+            this._TillerAuxiliary = new List<TillerAuxiliary>();
             _IsTillerAlive = false;
             _TillerID = 0;
             _LeafID = 0;

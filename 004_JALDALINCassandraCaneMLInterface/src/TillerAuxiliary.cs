@@ -166,9 +166,9 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces
             // cleared IDs are not valid identifiers.
             _IsTillerAlive = false;
             _TillerID = 0;
-            // Unlike the other fields, the leaf list becomes null rather than empty. After a
-            // clear, LeafAuxiliary must be given a new list before leaves are added or counted.
-            _LeafAuxiliary = null;
+            // As in the constructor, the leaf list becomes a new empty list, so leaves can be
+            // added or counted after a clear.
+            _LeafAuxiliary = new List<LeafAuxiliary>();
             _CohortID = 0;
             _NumOfTillersRepresentedInTheCohort = 0.0;
 
