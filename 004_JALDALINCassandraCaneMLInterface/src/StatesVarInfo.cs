@@ -1242,7 +1242,7 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces
                 _LengthOfHighestTotalExpandedLeaf.MaxValue = 1.00E+04;
 
                 _LengthOfHighestTotalExpandedLeaf.MinValue = 0.00E+00;
-                _LengthOfHighestTotalExpandedLeaf.DefaultValue = 5.00E-01;
+                _LengthOfHighestTotalExpandedLeaf.DefaultValue = 5.00E+01;
                 _LengthOfHighestTotalExpandedLeaf.Units = "cm";
                 _LengthOfHighestTotalExpandedLeaf.URL = "http://";
                 _LengthOfHighestTotalExpandedLeaf.ValueType = VarInfoValueTypes.GetInstanceForName("Double");
