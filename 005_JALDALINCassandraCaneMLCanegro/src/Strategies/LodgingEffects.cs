@@ -613,8 +613,8 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies
 				// The range conditions below are built on these shared VarInfo objects, so their
 				// CurrentValue must be copied from the domain objects first. Otherwise the checks
 				// would see stale values.
-				StatesVarInfo.LodgingDamageScoreOnLightInterception.CurrentValue = states.LodgingDamageScoreOnLightInterception;
-				StatesVarInfo.LodgingDamageScoreOnPhotosynthesis.CurrentValue = states.LodgingDamageScoreOnPhotosynthesis;
+				StatesVarInfo.LodgingDamageScoreOnLightInterception.CurrentValue = states1.LodgingDamageScoreOnLightInterception;
+				StatesVarInfo.LodgingDamageScoreOnPhotosynthesis.CurrentValue = states1.LodgingDamageScoreOnPhotosynthesis;
 				AuxiliaryVarInfo.TopsoilSaturationEffectOnLodging.CurrentValue = auxiliary.TopsoilSaturationEffectOnLodging;
 				AuxiliaryVarInfo.WindEffectOnLodging.CurrentValue = auxiliary.WindEffectOnLodging;
 				AuxiliaryVarInfo.MassEffectOnLodging.CurrentValue = auxiliary.MassEffectOnLodging;

@@ -279,8 +279,8 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.Composite
 			try
 			{
 				// update varinfo values
-				JALDALIN.Cassandra.CaneML.Interfaces.StatesVarInfo.LengthOfHighestTotalExpandedLeaf.CurrentValue = states.LengthOfHighestTotalExpandedLeaf;
-				JALDALIN.Cassandra.CaneML.Interfaces.StatesVarInfo.CanopyHeight.CurrentValue = states.CanopyHeight;
+				JALDALIN.Cassandra.CaneML.Interfaces.StatesVarInfo.LengthOfHighestTotalExpandedLeaf.CurrentValue = states1.LengthOfHighestTotalExpandedLeaf;
+				JALDALIN.Cassandra.CaneML.Interfaces.StatesVarInfo.CanopyHeight.CurrentValue = states1.CanopyHeight;
 
 				ConditionsCollection localConditions = new ConditionsCollection();
 				Preconditions localPre = new Preconditions();

@@ -663,7 +663,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.CropWaterStress
                                 AuxiliaryVarInfo.WaterStressFactorInTheFirstDayOfSevereStress.CurrentValue = auxiliary.WaterStressFactorInTheFirstDayOfSevereStress;
 				AuxiliaryVarInfo.CropWaterStressCarbonAssimilation_SWDF1.CurrentValue = auxiliary.CropWaterStressCarbonAssimilation_SWDF1;
 				AuxiliaryVarInfo.CropWaterStressExpansiveGrowth_SWDF2.CurrentValue = auxiliary.CropWaterStressExpansiveGrowth_SWDF2;
-				StatesVarInfo.ThermalTimeForWaterStressRecovery.CurrentValue = states.ThermalTimeForWaterStressRecovery;
+				StatesVarInfo.ThermalTimeForWaterStressRecovery.CurrentValue = states1.ThermalTimeForWaterStressRecovery;
 				
         		ConditionsCollection postCond = new ConditionsCollection();
                 Preconditions pre = new Preconditions();

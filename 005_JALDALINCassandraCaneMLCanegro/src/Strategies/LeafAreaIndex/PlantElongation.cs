@@ -300,7 +300,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.LeafAreaIndex
                 // we set the modified values (passed)
                 RatesVarInfo.PlantElongationRate.CurrentValue = rates.PlantElongationRate;
 
-                StatesVarInfo.PlantElongation.CurrentValue = states.PlantElongation;
+                StatesVarInfo.PlantElongation.CurrentValue = states1.PlantElongation;
 
 
                 ConditionsCollection conditionsCollection = new ConditionsCollection();

@@ -292,7 +292,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.Photosynthesis
                 // call must copy the current values in before the conditions are built. Each call
                 // also overwrites what any earlier call left there.
                 RatesVarInfo.GrossPhotosynthesisRate.CurrentValue = rates.GrossPhotosynthesisRate;
-                StatesVarInfo.GrossPhotosynthesis.CurrentValue = states.GrossPhotosynthesis;
+                StatesVarInfo.GrossPhotosynthesis.CurrentValue = states1.GrossPhotosynthesis;
                 #endregion Assign
                 #region Create ConditionsCollection postconditions
                 ConditionsCollection postconditions = new ConditionsCollection();

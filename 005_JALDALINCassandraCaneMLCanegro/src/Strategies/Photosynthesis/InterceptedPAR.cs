@@ -247,7 +247,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.Photosynthesis
 		    	// The range checks are built from the static VarInfo objects, so the outputs must
 		    	// be copied into their CurrentValue before verification, or values left by an
 		    	// earlier call are checked.
-		    	StatesVarInfo.InterceptedPAR.CurrentValue = states.InterceptedPAR;
+		    	StatesVarInfo.InterceptedPAR.CurrentValue = states1.InterceptedPAR;
 		    	RatesVarInfo.InterceptedPARRate.CurrentValue = rates.InterceptedPARRate;
 		    	AuxiliaryVarInfo.LightInterceptionCorrectedForLodging.CurrentValue = auxiliary.LightInterceptionCorrectedForLodging;
 		    	AuxiliaryVarInfo.MiddayLightInterception.CurrentValue = auxiliary.MiddayLightInterception;

@@ -407,7 +407,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.RootGrowth
                 // The range conditions read CurrentValue from these shared VarInfos, so the values
                 // must be copied in before the conditions are built and verified.
                 RatesVarInfo.RootDepthRate.CurrentValue = rates.RootDepthRate;
-                StatesVarInfo.RootDepth.CurrentValue = states.RootDepth;
+                StatesVarInfo.RootDepth.CurrentValue = states1.RootDepth;
 
                 var postconditions = new ConditionsCollection();
                 var pre = new Preconditions();

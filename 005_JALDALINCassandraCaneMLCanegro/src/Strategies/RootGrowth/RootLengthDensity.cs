@@ -306,7 +306,7 @@ private static void InitializeStaticVariables()
             {
                 //Add States, Rates variables to the varInfo current value where the ValueTypes are "ConstantIndependent" because these variable instances are different than the ones used in previous strategy's estimate method.
 										//Set RootLengthDensity varInfo with new value
-										StatesVarInfo.RootLengthDensity.CurrentValue = states.RootLengthDensity;
+										StatesVarInfo.RootLengthDensity.CurrentValue = states1.RootLengthDensity;
 										//Set RootLengthDensityDeath varInfo with new value
 										RatesVarInfo.RootLengthDensityDeath.CurrentValue = rates.RootLengthDensityDeath;
 										//Set RootLengthDensityGrowth varInfo with new value

@@ -544,8 +544,8 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies.BiomassPartitioning
             try
             {
                 AuxiliaryVarInfo.PartitionFractionForAerialDryMass.CurrentValue = auxiliary.PartitionFractionForAerialDryMass;
-                StatesVarInfo.AerialDryMass.CurrentValue = states.AerialDryMass;
-                StatesVarInfo.RootBiomass.CurrentValue = states.RootBiomass;
+                StatesVarInfo.AerialDryMass.CurrentValue = states1.AerialDryMass;
+                StatesVarInfo.RootBiomass.CurrentValue = states1.RootBiomass;
                 RatesVarInfo.AerialDryMassIncrement.CurrentValue = rates.AerialDryMassIncrement;
                 RatesVarInfo.RootBiomassRate.CurrentValue = rates.RootBiomassRate;
                 RatesVarInfo.RootLengthIncrement.CurrentValue = rates.RootLengthIncrement;

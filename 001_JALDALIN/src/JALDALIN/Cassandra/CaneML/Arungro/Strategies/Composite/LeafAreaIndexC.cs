@@ -460,9 +460,9 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies.Composite
             {
                 // The range conditions below check the VarInfo CurrentValue, not states directly,
                 // so the values are copied in first.
-                StatesVarInfo.GreenLeafAreaIndex.CurrentValue = states.GreenLeafAreaIndex;
-                StatesVarInfo.TotalLeafAreaIndex.CurrentValue = states.TotalLeafAreaIndex;
-                StatesVarInfo.TotalNumberOfCohorts.CurrentValue = states.TotalNumberOfCohorts;
+                StatesVarInfo.GreenLeafAreaIndex.CurrentValue = states1.GreenLeafAreaIndex;
+                StatesVarInfo.TotalLeafAreaIndex.CurrentValue = states1.TotalLeafAreaIndex;
+                StatesVarInfo.TotalNumberOfCohorts.CurrentValue = states1.TotalNumberOfCohorts;
                 ConditionsCollection conditions = new ConditionsCollection();
                 Preconditions preconditions = new Preconditions();
                 RangeBasedCondition rbc = new RangeBasedCondition(StatesVarInfo.GreenLeafAreaIndex);

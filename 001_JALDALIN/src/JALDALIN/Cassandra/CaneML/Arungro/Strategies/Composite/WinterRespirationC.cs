@@ -330,9 +330,9 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies.Composite
            {
                //Explicit Inputs Test Post-conditions and update the corresponding VarInfo Values
                RatesVarInfo.GrossPhotosynthesisRate.CurrentValue = rates.GrossPhotosynthesisRate;
-               StatesVarInfo.RootBiomass.CurrentValue = states.RootBiomass;
+               StatesVarInfo.RootBiomass.CurrentValue = states1.RootBiomass;
                RatesVarInfo.RootBiomassRate.CurrentValue = rates.RootBiomassRate;
-               StatesVarInfo.TotalBiomass.CurrentValue = states.TotalBiomass;
+               StatesVarInfo.TotalBiomass.CurrentValue = states1.TotalBiomass;
                RatesVarInfo.RootLengthIncrement.CurrentValue = rates.RootLengthIncrement;
                ConditionsCollection conditionsCollection = new ConditionsCollection();
                Preconditions strategyPostconditions = new Preconditions();

@@ -336,7 +336,7 @@ public double MaximumTemperatureForConversionEfficiency
             {
                 
                 // Copies the value into the static VarInfo before the range condition reads it.
-                StatesVarInfo.ConversionEfficiency.CurrentValue = states.ConversionEfficiency;
+                StatesVarInfo.ConversionEfficiency.CurrentValue = states1.ConversionEfficiency;
                 ConditionsCollection conditions = new ConditionsCollection();
                 Preconditions preconditions = new Preconditions();
                 RangeBasedCondition rbcStatesVarInfo_ConversionEfficiency = new RangeBasedCondition(StatesVarInfo.ConversionEfficiency);
