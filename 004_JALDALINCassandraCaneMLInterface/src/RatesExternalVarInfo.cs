@@ -38,17 +38,17 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces {
 		private static void DescribeVariables() {
 			_PotentialRootWaterUptakeFromTheSoil.Name = "PotentialRootWaterUptakeFromTheSoil";
 			_PotentialRootWaterUptakeFromTheSoil.Description = "Potential root water uptake from the soil";
-			_PotentialRootWaterUptakeFromTheSoil.MaxValue = (double)20;
-			_PotentialRootWaterUptakeFromTheSoil.MinValue = (double)0;
-			_PotentialRootWaterUptakeFromTheSoil.DefaultValue = (double)1;
+			_PotentialRootWaterUptakeFromTheSoil.MaxValue = 20;
+			_PotentialRootWaterUptakeFromTheSoil.MinValue = 0;
+			_PotentialRootWaterUptakeFromTheSoil.DefaultValue = 1;
 			_PotentialRootWaterUptakeFromTheSoil.Units = "mm d-1";
 			_PotentialRootWaterUptakeFromTheSoil.URL = "http://";
 			_PotentialRootWaterUptakeFromTheSoil.ValueType = VarInfoValueTypes.GetInstanceForName("Double");
 			_rate.Name = "rate";
 			_rate.Description = "rate";
-			_rate.MaxValue = (double)0;
-			_rate.MinValue = (double)0;
-			_rate.DefaultValue = (double)0;
+			_rate.MaxValue = 0;
+			_rate.MinValue = 0;
+			_rate.DefaultValue = 0;
 			_rate.Units = "unitless";
 			_rate.URL = "http://";
 			_rate.ValueType = VarInfoValueTypes.GetInstanceForName("Double");

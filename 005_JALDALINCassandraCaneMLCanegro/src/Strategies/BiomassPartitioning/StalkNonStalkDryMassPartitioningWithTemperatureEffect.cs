@@ -311,7 +311,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.BiomassPartitioning
                 // BaseTemperatureForStalkElongationVarInfo.
                 VarInfo v = this._ModellingOptionsManager.GetParameterByName("BaseTemperatureForStalkElongation");
                 if (v != null)
-                    v.CurrentValue = (double)value;
+                    v.CurrentValue = value;
                 else
                     throw new Exception("BaseTemperatureForStalkElongation parameter information not found.");
             }
@@ -331,7 +331,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.BiomassPartitioning
             {
                 VarInfo v = this._ModellingOptionsManager.GetParameterByName("CutOffTemperatureForStalkElongation");
                 if (v != null)
-                    v.CurrentValue = (double)value;
+                    v.CurrentValue = value;
                 else
                     throw new Exception("CutOffTemperatureForStalkElongation parameter information not found.");
             }
@@ -352,7 +352,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.BiomassPartitioning
             {
                 VarInfo v = this._ModellingOptionsManager.GetParameterByName("ThermalTimeForStalkElongation");
                 if (v != null)
-                    v.CurrentValue = (double)value;
+                    v.CurrentValue = value;
                 else
                     throw new Exception("ThermalTimeForStalkElongation parameter information not found.");
             }
@@ -373,7 +373,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.BiomassPartitioning
             {
                 VarInfo v = this._ModellingOptionsManager.GetParameterByName("PartitionFractionAtHighTemperature");
                 if (v != null)
-                    v.CurrentValue = (double)value;
+                    v.CurrentValue = value;
                 else
                     throw new Exception("PartitionFractionAtHighTemperature parameter information not found.");
             }
@@ -393,7 +393,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.BiomassPartitioning
             {
                 VarInfo v = this._ModellingOptionsManager.GetParameterByName("OptimumTemperatureForPartitioningToStalk");
                 if (v != null)
-                    v.CurrentValue = (double)value;
+                    v.CurrentValue = value;
                 else
                     throw new Exception("OptimumTemperatureForPartitioningToStalk parameter information not found.");
             }

@@ -26,7 +26,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.Composite
             {
             	// The range condition reads the value from the shared VarInfo, so CurrentValue
             	// must be set before the check.
-            	JALDALIN.Cassandra.CaneML.Interfaces.AuxiliaryVarInfo.RootMassBalanceCoefficient.CurrentValue = (object)auxiliary.RootMassBalanceCoefficient;
+            	JALDALIN.Cassandra.CaneML.Interfaces.AuxiliaryVarInfo.RootMassBalanceCoefficient.CurrentValue = auxiliary.RootMassBalanceCoefficient;
                 ConditionsCollection conditions = new ConditionsCollection();
                 Preconditions tester = new Preconditions();
                 RangeBasedCondition varCondition = new RangeBasedCondition(JALDALIN.Cassandra.CaneML.Interfaces.AuxiliaryVarInfo.RootMassBalanceCoefficient);

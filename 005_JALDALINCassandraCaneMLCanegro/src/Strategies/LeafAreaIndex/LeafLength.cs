@@ -482,13 +482,13 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.LeafAreaIndex
                 // of 0 or one past the tiller count fails on indexing, and the catch below
                 // rethrows that failure wrapped. If the tiller has no leaves, no range conditions
                 // are added at all.
-                for (int i = 0; i < states.TillerStates[(int)auxiliary.TillerID-1].LeafStates.Count; i++)
+                for (int i = 0; i < states.TillerStates[auxiliary.TillerID-1].LeafStates.Count; i++)
                 {
                     // The conditions are built from the shared static StatesVarInfo descriptors,
                     // so this leaf's values are written into their CurrentValue before its
                     // conditions are created.
-                    StatesVarInfo.MaxLeafLength.CurrentValue = states.TillerStates[(int)auxiliary.TillerID-1].LeafStates[i].MaxLeafLength;
-                    StatesVarInfo.LeafLength.CurrentValue = states.TillerStates[(int)auxiliary.TillerID-1].LeafStates[i].LeafLength;
+                    StatesVarInfo.MaxLeafLength.CurrentValue = states.TillerStates[auxiliary.TillerID-1].LeafStates[i].MaxLeafLength;
+                    StatesVarInfo.LeafLength.CurrentValue = states.TillerStates[auxiliary.TillerID-1].LeafStates[i].LeafLength;
                     
                     // One MaxLeafLength condition and one LeafLength condition are added per leaf.
                     // Each is kept only when RangeBasedCondition supports that descriptor's value
@@ -548,12 +548,12 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.LeafAreaIndex
                 // than per leaf.
                 JALDALIN.Cassandra.CaneML.Interfaces.RatesVarInfo.PlantElongationRate.CurrentValue = rates.PlantElongationRate;
 
-                for (int i = 0; i < states.TillerStates[(int)auxiliary.TillerID-1].LeafStates.Count; i++)
+                for (int i = 0; i < states.TillerStates[auxiliary.TillerID-1].LeafStates.Count; i++)
                 {
                     // The loop is bounded by the states' LeafStates count, but LeafID is read from
                     // the auxiliary LeafAuxiliary at the same index. The auxiliary leaf list for
                     // this tiller must be at least as long, or indexing fails.
-                    JALDALIN.Cassandra.CaneML.Interfaces.AuxiliaryVarInfo.LeafID.CurrentValue = auxiliary.TillerAuxiliary[(int)auxiliary.TillerID-1].LeafAuxiliary[i].LeafID;
+                    JALDALIN.Cassandra.CaneML.Interfaces.AuxiliaryVarInfo.LeafID.CurrentValue = auxiliary.TillerAuxiliary[auxiliary.TillerID-1].LeafAuxiliary[i].LeafID;
                     RangeBasedCondition r1 = new RangeBasedCondition(JALDALIN.Cassandra.CaneML.Interfaces.AuxiliaryVarInfo.LeafID);
                     // check if it's applicable
                     if (r1.ApplicableVarInfoValueTypes.Contains(JALDALIN.Cassandra.CaneML.Interfaces.AuxiliaryVarInfo.LeafID.ValueType))

@@ -160,9 +160,9 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.LeafAreaIndex
 			// be kept equal.
 			_par1.DefaultValue = -0.0345;
 			_par1.Description = "It determines the relation by ordering of the second degree of the leaf number by the leaf width maximum per leaf.";
-			_par1.Id = (int)0;
-			_par1.MaxValue = (double)5;
-			_par1.MinValue = (double)-5;
+			_par1.Id = 0;
+			_par1.MaxValue = 5;
+			_par1.MinValue = -5;
 			_par1.Name = "MaxLeafWidthPerLeafNumber1";
 			_par1.Size = 1;
 			_par1.Units = "[Adimensional]";
@@ -173,9 +173,9 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.LeafAreaIndex
 			VarInfo _par2 = new VarInfo();
 			_par2.DefaultValue = 2.243;
 			_par2.Description = "It determines the relation by ordering of the second degree of the leaf number by the leaf width maximum per leaf.";
-			_par2.Id = (int)0;
-			_par2.MaxValue = (double)5;
-			_par2.MinValue = (double)-5;
+			_par2.Id = 0;
+			_par2.MaxValue = 5;
+			_par2.MinValue = -5;
 			_par2.Name = "MaxLeafWidthPerLeafNumber2";
 			_par2.Size = 1;
 			_par2.Units = "[Adimensional]";
@@ -186,9 +186,9 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.LeafAreaIndex
 			VarInfo _par3 = new VarInfo();
 			_par3.DefaultValue = 7.75;
 			_par3.Description = "It determines the relation by ordering of the second degree of the leaf number by the leaf width maximum per leaf.";
-			_par3.Id = (int)0;
-			_par3.MaxValue = (double)100;
-			_par3.MinValue = (double)-10;
+			_par3.Id = 0;
+			_par3.MaxValue = 100;
+			_par3.MinValue = -10;
 			_par3.Name = "MaxLeafWidthPerLeafNumber3";
 			_par3.Size = 1;
 			_par3.Units = "[Adimensional]";
@@ -201,9 +201,9 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.LeafAreaIndex
 			// quadratic in Estimate.
 			_par4.DefaultValue = 3.5;
 			_par4.Description = "It is the maximum allowed for the leaf width value.";
-			_par4.Id = (int)0;
-			_par4.MaxValue = (double)10;
-			_par4.MinValue = (double)1;
+			_par4.Id = 0;
+			_par4.MaxValue = 10;
+			_par4.MinValue = 1;
 			_par4.Name = "MaximumLeafWidth";
 			_par4.Size = 1;
 			_par4.Units = "[cm]";
@@ -394,32 +394,32 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.LeafAreaIndex
 			// values through the ModellingOptionsManager instead.
 			MaxLeafWidthPerLeafNumber1VarInfo.Name = "MaxLeafWidthPerLeafNumber1";
 			MaxLeafWidthPerLeafNumber1VarInfo.Description = "It determines the relation by ordering of the second degree of the leaf number by the leaf width maximum per leaf.";
-			MaxLeafWidthPerLeafNumber1VarInfo.MaxValue = (double)5;
-			MaxLeafWidthPerLeafNumber1VarInfo.MinValue = (double)-5;
+			MaxLeafWidthPerLeafNumber1VarInfo.MaxValue = 5;
+			MaxLeafWidthPerLeafNumber1VarInfo.MinValue = -5;
 			MaxLeafWidthPerLeafNumber1VarInfo.DefaultValue = -0.0345;
 			MaxLeafWidthPerLeafNumber1VarInfo.Units = "[Adimensional]";
 			MaxLeafWidthPerLeafNumber1VarInfo.ValueType = VarInfoValueTypes.GetInstanceForName("Double");
 
 			MaxLeafWidthPerLeafNumber2VarInfo.Name = "MaxLeafWidthPerLeafNumber2";
 			MaxLeafWidthPerLeafNumber2VarInfo.Description = "It determines the relation by ordering of the second degree of the leaf number by the leaf width maximum per leaf.";
-			MaxLeafWidthPerLeafNumber2VarInfo.MaxValue = (double)5;
-			MaxLeafWidthPerLeafNumber2VarInfo.MinValue = (double)-5;
+			MaxLeafWidthPerLeafNumber2VarInfo.MaxValue = 5;
+			MaxLeafWidthPerLeafNumber2VarInfo.MinValue = -5;
 			MaxLeafWidthPerLeafNumber2VarInfo.DefaultValue = 2.243;
 			MaxLeafWidthPerLeafNumber2VarInfo.Units = "[Adimensional]";
 			MaxLeafWidthPerLeafNumber2VarInfo.ValueType = VarInfoValueTypes.GetInstanceForName("Double");
 
 			MaxLeafWidthPerLeafNumber3VarInfo.Name = "MaxLeafWidthPerLeafNumber3";
 			MaxLeafWidthPerLeafNumber3VarInfo.Description = "It determines the relation by ordering of the second degree of the leaf number by the leaf width maximum per leaf.";
-			MaxLeafWidthPerLeafNumber3VarInfo.MaxValue = (double)100;
-			MaxLeafWidthPerLeafNumber3VarInfo.MinValue = (double)-10;
+			MaxLeafWidthPerLeafNumber3VarInfo.MaxValue = 100;
+			MaxLeafWidthPerLeafNumber3VarInfo.MinValue = -10;
 			MaxLeafWidthPerLeafNumber3VarInfo.DefaultValue = 7.75;
 			MaxLeafWidthPerLeafNumber3VarInfo.Units = "[Adimensional]";
 			MaxLeafWidthPerLeafNumber3VarInfo.ValueType = VarInfoValueTypes.GetInstanceForName("Double");
 
 			MaximumLeafWidthVarInfo.Name = "MaximumLeafWidth";
 			MaximumLeafWidthVarInfo.Description = "It is the maximum allowed for the leaf width value.";
-			MaximumLeafWidthVarInfo.MaxValue = (double)10;
-			MaximumLeafWidthVarInfo.MinValue = (double)1;
+			MaximumLeafWidthVarInfo.MaxValue = 10;
+			MaximumLeafWidthVarInfo.MinValue = 1;
 			MaximumLeafWidthVarInfo.DefaultValue = 3.5;
 			MaximumLeafWidthVarInfo.Units = "[cm]";
 			MaximumLeafWidthVarInfo.ValueType = VarInfoValueTypes.GetInstanceForName("Double");
@@ -710,7 +710,7 @@ namespace JALDALIN.Cassandra.CaneML.Canegro.Strategies.LeafAreaIndex
 		    // Maximum width is a quadratic in the leaf number, divided by 10: (P3 + P2·n + P1·n²)
 		    // / 10. With the defaults and n = 10: (7.75 + 22.43 − 3.45) / 10 = 2.673. A negative
 		    // P1 makes the curve bend down for high leaf numbers.
-		    states1.MaxLeafWidth = (MaxLeafWidthPerLeafNumber3 + MaxLeafWidthPerLeafNumber2 * _leafnumber + MaxLeafWidthPerLeafNumber1 * Math.Pow(_leafnumber, (double)2 )) / 10;
+		    states1.MaxLeafWidth = (MaxLeafWidthPerLeafNumber3 + MaxLeafWidthPerLeafNumber2 * _leafnumber + MaxLeafWidthPerLeafNumber1 * Math.Pow(_leafnumber, 2 )) / 10;
 		    // Only leaves numbered above 15 get this floor, so for them MaxLeafWidth is never
 		    // below MaximumLeafWidth. With the defaults, n = 16 gives 3.4806, which is raised to
 		    // 3.5. n = 15 gives 3.36325 and is left as it is, because the test is strictly greater

@@ -307,7 +307,7 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies.Composite
                 }
                 set
                 {
-                    LeafDynamicsCStrategy.MaximumNumberOfExpandingLeaves = (int)value;
+                    LeafDynamicsCStrategy.MaximumNumberOfExpandingLeaves = value;
                 }
             }//
             public int LeafIDAboveWhichLeafAreaIsLimited
@@ -318,7 +318,7 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies.Composite
                 }
                 set
                 {
-                    LeafDynamicsCStrategy.LeafIDAboveWhichLeafAreaIsLimited = (int)value;
+                    LeafDynamicsCStrategy.LeafIDAboveWhichLeafAreaIsLimited = value;
                 }
             }//
             public double MaxLeafArea1
@@ -450,7 +450,7 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies.Composite
                 }
                 set
                 {
-                    LeafDynamicsCStrategy.LeafNumberAtPhyllocronSwitch = (int)value;
+                    LeafDynamicsCStrategy.LeafNumberAtPhyllocronSwitch = value;
                 }
             }//
             public int MaximumNumberOfGreenLeavesUnderWellWaterConditions
@@ -461,7 +461,7 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies.Composite
                 }
                 set
                 {
-                    LeafDynamicsCStrategy.MaximumNumberOfGreenLeavesUnderWellWaterConditions = (int)value;
+                    LeafDynamicsCStrategy.MaximumNumberOfGreenLeavesUnderWellWaterConditions = value;
                 }
             }//
             public int NumberOfLeavesPerShootSenescedPer100StressDays
@@ -472,7 +472,7 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies.Composite
                 }
                 set
                 {
-                    LeafDynamicsCStrategy.NumberOfLeavesPerShootSenescedPer100StressDays = (int)value;
+                    LeafDynamicsCStrategy.NumberOfLeavesPerShootSenescedPer100StressDays = value;
                 }
             }//
             public int MaximumNumberOfLeavesPerTiller
@@ -483,7 +483,7 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies.Composite
                 }
                 set
                 {
-                    LeafDynamicsCStrategy.MaximumNumberOfLeavesPerTiller = (int)value;
+                    LeafDynamicsCStrategy.MaximumNumberOfLeavesPerTiller = value;
                 }
             }//
         #endregion
