@@ -76,14 +76,13 @@ namespace ConsoleCanegro_LaPongola
                 ex.AirTemperatureMaximum = _airTemperatureMaximum[i];
                 ex.AirTemperatureMinimum = _airTemperatureMinimum[i];
                 // Daily mean as the midpoint of max and min, e.g. 30 and 16 give 23.
-                ex.MeanDailyTemperature = (_airTemperatureMaximum[i]+_airTemperatureMinimum[i])/2; ;
+                ex.MeanDailyTemperature = (_airTemperatureMaximum[i]+_airTemperatureMinimum[i])/2;
                 ex.GlobalRadiation = _globalRadiation[i];
                 ex.Precipitation = _precipitation[i];
                 ex.WindSpeed = _windSpeed[i];
 
                 // Yesterday's output becomes today's input, and then a fresh object takes today's
                 // output. Swapping the order would pass an empty state to Update.
-                s = new States();
                 s = s1;
                 s1 = new States();
 

@@ -107,7 +107,6 @@ namespace ConsoleArungro_Anzola
                 // Yesterday's output state becomes today's input, and a fresh s1 receives today's
                 // results. Before the first day, s1 holds the initial state, such as RootBiomass =
                 // 10.
-                s = new States();
                 s = s1;
                 s1 = new States();
 
