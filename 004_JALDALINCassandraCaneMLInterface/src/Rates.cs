@@ -231,10 +231,9 @@ namespace JALDALIN.Cassandra.CaneML.Interfaces
 			//---> Do generic Cloning
 			IDomainClass clonedObject = (IDomainClass)(this.MemberwiseClone());
 			
-			// MemberwiseClone is shallow. The clone shares both List<double> instances and the
-			// _parametersIO reference with this object, so adding to a list in one shows in the
-			// other until ClearValues swaps in new lists. This object's ParametersIO then fills in
-			// the copy.
+			// MemberwiseClone is shallow, so the clone starts with both List<double> instances and
+			// the _parametersIO reference of this object. This object's ParametersIO then fills in
+			// the copy, giving it lists and a ParametersIO of its own.
 			_parametersIO.PopulateClonedCopy(clonedObject);
 			
 			//---> Return cloned object
