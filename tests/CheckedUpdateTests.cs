@@ -33,6 +33,12 @@ namespace Program.Tests
             var states = new States { ThermalTimeFromPlantingOrRatooning = 420, StalkDryMass = 1 };
             var exogenous = new Exogenous { DayOfYear = 10, AirTemperatureMaximum = 30, AirTemperatureMinimum = 20, MeanDailyTemperature = 25, GlobalRadiation = 22 };
 
+            return Reported(logFile, () => new CanegroAPI().Update(canegro, new Rates(), states, new Auxiliary(), new States(), exogenous, statesexternal, new RatesExternal(), new ActEvents(), true, "day 1"));
+        }
+
+        /// <summary>Runs step with standard error captured and the log sent to logFile, and returns what was written to standard error.</summary>
+        static string Reported(string logFile, Action step)
+        {
             TextWriter oldError = Console.Error;
             string oldLog = Preconditions.LogFilePath;
             var error = new StringWriter();
@@ -40,7 +46,7 @@ namespace Program.Tests
             Preconditions.LogFilePath = logFile;
             try
             {
-                new CanegroAPI().Update(canegro, new Rates(), states, new Auxiliary(), new States(), exogenous, statesexternal, new RatesExternal(), new ActEvents(), true, "day 1");
+                step();
             }
             finally
             {
@@ -84,10 +90,6 @@ namespace Program.Tests
         public void ANewStateOutOfItsRangeIsReported()
         {
             string log = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".log");
-            TextWriter oldError = Console.Error;
-            string oldLog = Preconditions.LogFilePath;
-            Console.SetError(new StringWriter());
-            Preconditions.LogFilePath = log;
             try
             {
                 // A dark day whose maintenance respiration is more than the biomass left.
@@ -98,14 +100,13 @@ namespace Program.Tests
                 var auxiliary = new Auxiliary { CropWaterStressCarbonAssimilation_SWDF1 = 1 };
                 net.Update(rates, states, auxiliary, states1, new Exogenous(), new RatesExternal(), new StatesExternal(), new ActEvents());
 
-                string report = net.TestPostConditions(rates, states, auxiliary, states1, new Exogenous(), new RatesExternal(), new StatesExternal(), "day 1");
+                string report = null;
+                Reported(log, () => report = net.TestPostConditions(rates, states, auxiliary, states1, new Exogenous(), new RatesExternal(), new StatesExternal(), "day 1"));
 
                 Assert.Contains("day 1: TotalBiomass = -0.3", report);
             }
             finally
             {
-                Console.SetError(oldError);
-                Preconditions.LogFilePath = oldLog;
                 File.Delete(log);
             }
         }
