@@ -453,13 +453,12 @@ namespace JALDALIN.Cassandra.CaneML.Arungro.Strategies
             // Scales the relative curve to tillers/m2. With default MaximumTillerPopulation 32 and
             // the example above: 32 × 0.794 ≈ 25.4 tillers/m2.
             auxiliary.MaximumTillerPopulation = this.MaximumTillerPopulation * MaxTillerDev;
-            // This overwrite must follow the curve. Any root biomass above the optimum, including
-            // values above MaximumRootBiomassForTillerDevelopment, ends with the full
-            // MaximumTillerPopulation. The curve's value, which could be NaN once the second
-            // factor turns negative, is discarded.
-            if (states.RootBiomass > this.OptimumRootBiomassForTillerDevelopment)
+            // This overwrite must follow the curve. Between the optimum and
+            // MaximumRootBiomassForTillerDevelopment the curve falls to 0; above that maximum the
+            // population is 0, whatever the curve gives once the second factor turns negative.
+            if (states.RootBiomass > this.MaximumRootBiomassForTillerDevelopment)
             {
-                auxiliary.MaximumTillerPopulation = this.MaximumTillerPopulation;
+                auxiliary.MaximumTillerPopulation = 0;
             }
             // Must stay last so it catches NaN and negative results from either branch. NaN fails
             // every comparison, so the explicit IsNaN test is needed in addition to the < 0 test.
